@@ -27,8 +27,13 @@ namespace selriTec.TechGenie.Retail.Setup.Logging
         /// <param name="MessageDetails">The details.</param>
         /// <param name="Module">The module.</param>
         /// <param name="inner_exception">The inner_exception.</param>
-        public static void HandleExceptionLog(Guid MessageId, string SubscriptionCode, selriTec.TechGenie.Retail.Setup.Utility.LoggingType type, string MessageDetails, string Module, Exception inner_exception)
+        public static void HandleExceptionLog(Guid MessageId, string SubscriptionCode, selriTec.TechGenie.Retail.Setup.Utility.LoggingType type, string MessageDetails, string Module, Exception inner_exception = null)
         {
+            if (!m_isLogFilePathSet)
+            {
+                SetLogFilePaths();
+            }
+
             // The type is stored as its enum name, so the handler's check against "Error" depends
             // on the LoggingType member names staying unchanged.
             CustomException custom_obj = new CustomException(MessageId, SubscriptionCode, type.ToString(), MessageDetails, Module, inner_exception);

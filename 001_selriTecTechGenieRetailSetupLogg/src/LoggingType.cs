@@ -1,4 +1,4 @@
-namespace selriTec.TechGenie.Retail.Setup.Logging
+namespace selriTec.TechGenie.Retail.Setup.Utility
 {
     public enum LoggingType
     {
@@ -6,6 +6,6 @@ namespace selriTec.TechGenie.Retail.Setup.Logging
         /// Member names are logged as text via ToString, so renaming a member changes the stored
         /// values and the "Error" check.
         /// </summary>
-        Error, Info, Warning, Delete
+        Error, Info, Warning, Delete, Log, DebugLogFile
     }
 }
