@@ -8,6 +8,10 @@ using selriTec.TechGenie.Retail.Setup.Logging;
 using selriTec.TechGenie.Retail.Setup.Utility;
 using Xunit;
 
+// Mono's configuration system is not safe to start from several threads at once: a test that
+// read a section could later be handed another copy of it.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace TechGenieSetup.Tests
 {
     /// <summary>

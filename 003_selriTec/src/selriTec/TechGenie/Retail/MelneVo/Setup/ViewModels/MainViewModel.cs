@@ -282,6 +282,7 @@ namespace selriTec.TechGenie.Retail.MelneVo.Setup.ViewModels
                 _current = this;
 
                 RegisterActivationClick = new DelegateCommand<object>(this.btnRegisterActivationClick, this.OnCanAdd);
+                MyActivationEntity = new ActivationEntity();
 
                 MainWindowBackgroundImage = @"pack://application:,,,/selriTec.TechGenie.Retail.Setup.Style;component/Images/MelneVo/MainBackgroundBlank.png";
 

@@ -7,14 +7,12 @@ using System.Windows.Threading;
 using System.Xml;
 using selriTec.TechGenie.Metro.Controls;
 using selriTec.TechGenie.Retail.MelneVo.Setup.Bll;
-using selriTec.TechGenie.Retail.MelneVo.Setup.Properties;
 using selriTec.TechGenie.Retail.MelneVo.Setup.UserControls;
 using selriTec.TechGenie.Retail.Setup.Bll;
 using selriTec.TechGenie.Retail.Setup.Logging;
 using selriTec.TechGenie.Retail.Setup.Utility;
 using selriTec.TechGenie.Retail.Setup.Utility.BaseClasses;
 using selriTec.TechGenie.Retail.Setup.Utility.Command;
-using selriTec.TechGenie.Retail.Setup.Utility.Properties;
 using selriTec.TechGenie.Retail.Setup.Utility.ViewModels;
 using System.ComponentModel;
 using System.IO;
@@ -251,7 +249,7 @@ namespace selriTec.TechGenie.Retail.MelneVo.Setup.ViewModels
 
         public void btnCompareProductsClick()
         {
-            var compareProducts = new TechGenieSetup.ProductComparision();
+            var compareProducts = new Comparision();
             compareProducts.ShowDialog();
         }
 
@@ -595,6 +593,7 @@ namespace selriTec.TechGenie.Retail.MelneVo.Setup.ViewModels
                                 GlobalVariables.UserID = resultNode["UserID"].InnerText;
                                 GlobalVariables.AccessCode = AccessCode;
                                 GlobalVariables.AccountID = resultNode["AccID"].InnerText;
+                                GlobalVariables.UserFirstName = CurrentUserViewModel.UserFirstName;
                             }
                             else
                             {
@@ -735,6 +734,7 @@ namespace selriTec.TechGenie.Retail.MelneVo.Setup.ViewModels
                                 GlobalVariables.UserID = resultNode["UserID"].InnerText;
                                 GlobalVariables.AccessCode = resultNode["AccessCode"].InnerText;
                                 GlobalVariables.AccountID = resultNode["AccID"].InnerText;
+                                GlobalVariables.UserFirstName = CurrentUserViewModel.UserFirstName;
 
                                 if (!string.IsNullOrEmpty(GlobalVariables.AccessCode))
                                 {

@@ -1,0 +1,49 @@
+using System;
+using System.Configuration;
+using selriTec.TechGenie.Retail.MelneVo.Setup.Bll;
+using selriTec.TechGenie.Retail.MelneVo.Setup.ViewModels;
+using selriTec.TechGenie.Retail.Setup.Utility;
+using selriTec.TechGenie.Retail.Setup.Utility.ViewModels;
+using Xunit;
+
+namespace TechGenieSetup.Tests
+{
+    /// <summary>
+    /// Jobs 13, 12 and 10: the encoded settings, the localized strings and the success screen's
+    /// text.
+    /// </summary>
+    public class SettingsAndLocalizationTests
+    {
+        [Fact]
+        public void CryptoHelperRoundTripsTextAndReadsTheEditionFromAppConfig()
+        {
+            const string text = "Grüße aus Köln, 東京";
+            Assert.Equal(text, CryptoHelper.DecryptBase64(CryptoHelper.EncryptBase64(text)));
+
+            // As App.OnStartup reads it.
+            string setupName = CryptoHelper.DecryptBase64(ConfigurationManager.AppSettings[CryptoHelper.EncryptBase64("CurrentSetupMode")]);
+            Assert.Equal("1", setupName);
+            Assert.Equal(CurretnSetupName.MELNEVO_AM, (CurretnSetupName)Convert.ToInt32(setupName));
+
+            // A setting that is missing reads as empty.
+            Assert.Equal(string.Empty, CryptoHelper.DecryptBase64(ConfigurationManager.AppSettings[CryptoHelper.EncryptBase64("NoSuchSetting")]));
+        }
+
+        [Fact]
+        public void ALanguageWithoutItsOwnResourcesGetsTheNeutralText()
+        {
+            ViewModelLocator.LocalizationManagerVMStatic.SetCurrentCultureLanguage("de-DE");
+            Assert.Equal("days trail", ViewModelLocator.LocalizationManagerVMStatic.GetLocaleResourceString("PCKVMDaysTrail"));
+        }
+
+        [Fact]
+        public void WelcomeTextIsTheEditionsCongratulationOrEmpty()
+        {
+            GlobalVariables.SetupToLoad = CurretnSetupName.TGAbsolute;
+            Assert.Equal("Congratulations to you, You got a great security, backup and optimization product!", new InstallationSuccessfulViewModel().WelcomeText);
+
+            GlobalVariables.SetupToLoad = CurretnSetupName.MELNEVO_AM;
+            Assert.Equal(string.Empty, new InstallationSuccessfulViewModel().WelcomeText);
+        }
+    }
+}
