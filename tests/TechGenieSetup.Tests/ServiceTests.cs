@@ -17,12 +17,15 @@ namespace TechGenieSetup.Tests
     public class ServiceTests
     {
         [Fact]
-        public void HttpGetReturnsTheServersAnswer()
+        public void HttpGetReturnsTheServersAnswerOrEmptyWhenTheCallFails()
         {
             const string answer = "<Results><UserID>7</UserID><AccessCode>AC-1</AccessCode><AccID>9</AccID></Results>";
             using (LoopbackServer server = new LoopbackServer(new Dictionary<string, string> { { "/Registration/RegisterUserForTrial", answer } }))
             {
                 Assert.Equal(answer, WebUtil.HttpGet(server.BaseUrl + "Registration/RegisterUserForTrial?iMantraProductID=1&Email=a@b.com"));
+
+                // The callers read an empty answer as a failed call.
+                Assert.Equal(string.Empty, WebUtil.HttpGet(server.BaseUrl + "Registration/UpdateUserBasicDetail?UserID=7"));
             }
         }
 

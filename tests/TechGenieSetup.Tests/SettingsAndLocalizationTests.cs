@@ -37,12 +37,13 @@ namespace TechGenieSetup.Tests
         }
 
         [Fact]
-        public void WelcomeTextIsTheEditionsCongratulationOrEmpty()
+        public void WelcomeTextIsTheCongratulationOfTheEditionTheSettingNames()
         {
-            GlobalVariables.SetupToLoad = CurretnSetupName.TGAbsolute;
+            // As App.OnStartup makes it from the setting's text.
+            GlobalVariables.SetupToLoad = (CurretnSetupName)Convert.ToInt32("4");
             Assert.Equal("Congratulations to you, You got a great security, backup and optimization product!", new InstallationSuccessfulViewModel().WelcomeText);
 
-            GlobalVariables.SetupToLoad = CurretnSetupName.MELNEVO_AM;
+            GlobalVariables.SetupToLoad = (CurretnSetupName)Convert.ToInt32("9");
             Assert.Equal(string.Empty, new InstallationSuccessfulViewModel().WelcomeText);
         }
     }

@@ -2,10 +2,15 @@ namespace selriTec.TechGenie.Retail.Setup.Utility
 {
     /// <summary>
     /// The setup editions; the CurrentSetupMode setting holds the number of one of them.
+    /// The second names, used by the success screen and the registration rule, are aliases of
+    /// the same numbers.
     /// </summary>
     public enum CurretnSetupName
     {
-        TechGenieNormal, MELNEVO_AM, SPEED_AND_PERFORMANCE, ANTIVIRUS_AM, TECHGENIE_SILVER, TOTALSECURITY, INTERNETSECURITY, TECHGENIE_GOLD,
-        MelneVo, MelneVoExpress, FreePCOptimizr, TGFreeAntiVirus, TGAbsolute, TGTotalSecurity, TGInternetSecurity, TGTSilver
+        MELNEVO_AM = 1, SPEED_AND_PERFORMANCE = 2, ANTIVIRUS_AM = 3, TECHGENIE_SILVER = 4, TOTALSECURITY = 5, INTERNETSECURITY = 6, TECHGENIE_GOLD = 7,
+        TechGenieNormal = MELNEVO_AM, MelneVo = MELNEVO_AM,
+        FreePCOptimizr = SPEED_AND_PERFORMANCE, MelneVoExpress = SPEED_AND_PERFORMANCE,
+        TGFreeAntiVirus = ANTIVIRUS_AM, TGAbsolute = TECHGENIE_SILVER, TGTotalSecurity = TOTALSECURITY,
+        TGInternetSecurity = INTERNETSECURITY, TGTSilver = TECHGENIE_GOLD
     }
 }

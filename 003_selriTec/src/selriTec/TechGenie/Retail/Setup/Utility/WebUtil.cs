@@ -1,3 +1,4 @@
+using System;
 using System.Net;
 
 namespace selriTec.TechGenie.Retail.Setup.Utility
@@ -8,13 +9,21 @@ namespace selriTec.TechGenie.Retail.Setup.Utility
     public class WebUtil
     {
         /// <summary>
-        /// Returns the body of the response to a GET of the url.
+        /// Returns the body of the response to a GET of the url, or an empty string when the call
+        /// fails; the callers read an empty answer as a failed call.
         /// </summary>
         public static string HttpGet(string url)
         {
-            using (WebClient client = new WebClient())
+            try
             {
-                return client.DownloadString(url);
+                using (WebClient client = new WebClient())
+                {
+                    return client.DownloadString(url);
+                }
+            }
+            catch (Exception)
+            {
+                return string.Empty;
             }
         }
     }
