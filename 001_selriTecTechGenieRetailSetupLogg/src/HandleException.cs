@@ -66,7 +66,7 @@ namespace selriTec.TechGenie.Retail.Setup.Logging
             {
                 System.Configuration.Configuration config = System.Configuration.ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.None);
                 
-                loggingsettings = (LoggingSettings)ConfigurationManager.GetSection("loggingConfiguration");
+                loggingsettings = (LoggingSettings)config.GetSection("loggingConfiguration");
 
                 exception_obj = loggingsettings.TraceListeners.Get("Rolling XMLFile TraceListener") as RollingXmlTraceListenerData;
 
@@ -77,8 +77,10 @@ namespace selriTec.TechGenie.Retail.Setup.Logging
                 // The flat file listener is pointed at an .xml file named by today's date, for
                 // example 03-07-2024.xml under the TechGenie folder in common application data.
                 log_obj.FileName = CommonUtility.CommonAppDataPath() + "\\TechGenie\\" + ConfigurationManager.AppSettings["LogFilePath"] + "\\" + DateTime.Now.Date.ToString("MM-dd-yyyy") + ".xml";
-                // Set only after every lookup and the path assignment have succeeded; any failure
-                // above leaves it false.
+                config.Save(ConfigurationSaveMode.Modified);
+                ConfigurationManager.RefreshSection("loggingConfiguration");
+                // Set only after every lookup, the path assignment and the save have succeeded; any
+                // failure above leaves it false.
                 m_isLogFilePathSet = true;
             }
             catch (Exception)

@@ -38,8 +38,7 @@ namespace selriTec.TechGenie.Retail.Setup.Logging
                     XmlTextWriter text_writer = new XmlTextWriter(stringWriter);
                     text_writer.Formatting = System.Xml.Formatting.Indented;
                     text_writer.Indentation = 2;
-                    // The standalone declaration is written so that its fixed-length prefix can be
-                    // removed at the end.
+                    // The standalone declaration is written here and removed at the end.
                     text_writer.WriteStartDocument(true);
                     text_writer.WriteStartElement("LogEntry");
                     text_writer.WriteElementString("PatchMessageId", formatted_obj.PatchMessageId.ToString());
@@ -128,12 +127,10 @@ namespace selriTec.TechGenie.Retail.Setup.Logging
                     text_writer.WriteEndElement();
                     text_writer.WriteEndDocument();
                 }
-                // Drops the first 55 characters, meaning the XML declaration together with the
-                // leading characters that follow it, so entries can be appended to one file
-                // without repeated declarations. The count is tied to the exact declaration text
-                // each branch writes, and Substring throws if the output is shorter than 55
-                // characters.
-                response = stringWriter.ToString().Substring(55);
+                // Drops the XML declaration, which either branch writes, and the line break that
+                // follows it, so entries can be appended to one file without repeated declarations.
+                response = stringWriter.ToString();
+                response = response.Substring(response.IndexOf('>') + 1).TrimStart();
             }   
             return response;
         }

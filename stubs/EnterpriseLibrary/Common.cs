@@ -56,6 +56,15 @@ namespace Microsoft.Practices.EnterpriseLibrary.Common.Configuration
         {
             return ((NamedConfigurationElement)element).Name;
         }
+
+        /// <summary>
+        /// Mono leaves out of a saved section each collection that reports no change; these are
+        /// saved whole with their section.
+        /// </summary>
+        protected override bool IsModified()
+        {
+            return true;
+        }
     }
 
     /// <summary>

@@ -1,7 +1,8 @@
 // Stand-in for the Enterprise Library logging block (not served here): Logger.Write sends an
-// entry, by its categories, to the listeners named in the "loggingConfiguration" section of
-// App.config; each listener appends the entry, as its formatter formats it, to its file. The
-// listeners do not roll their files over. Only what the TechGenie logging library calls.
+// entry, by its categories, to the listeners named in the "loggingConfiguration" section of the
+// program's configuration file, read at each write so that a change saved there takes effect;
+// each listener appends the entry, as its formatter formats it, to its file. The listeners do not
+// roll their files over. Only what the TechGenie logging library calls.
 namespace Microsoft.Practices.EnterpriseLibrary.Logging
 {
     #region Imports
@@ -42,7 +43,7 @@ namespace Microsoft.Practices.EnterpriseLibrary.Logging
         /// </summary>
         public static void Write(LogEntry log)
         {
-            LoggingSettings settings = (LoggingSettings)ConfigurationManager.GetSection("loggingConfiguration");
+            LoggingSettings settings = (LoggingSettings)ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.None).GetSection("loggingConfiguration");
             lock (s_writeLock)
             {
                 foreach (string category in log.Categories)
@@ -82,7 +83,9 @@ namespace Microsoft.Practices.EnterpriseLibrary.Logging.Configuration
 {
     #region Imports
 
+    using System;
     using System.Configuration;
+    using System.Xml;
     using Microsoft.Practices.EnterpriseLibrary.Common.Configuration;
     using Microsoft.Practices.EnterpriseLibrary.Logging.Formatters;
 
@@ -125,24 +128,31 @@ namespace Microsoft.Practices.EnterpriseLibrary.Logging.Configuration
     }
 
     /// <summary>
-    /// A listener writing to a file with a formatter. The file name can be changed at run time on
-    /// the section that ConfigurationManager hands out.
+    /// A listener writing to a file with a formatter.
     /// </summary>
     public class TraceListenerData : NamedConfigurationElement
     {
-        private string m_fileName;
-
         [ConfigurationProperty("fileName", IsRequired = true)]
         public string FileName
         {
-            get { return m_fileName ?? (string)this["fileName"]; }
-            set { m_fileName = value; }
+            get { return (string)this["fileName"]; }
+            set { this["fileName"] = value; }
         }
 
         [ConfigurationProperty("formatter", IsRequired = true)]
         public string Formatter
         {
             get { return (string)this["formatter"]; }
+        }
+
+        internal void CopyFrom(TraceListenerData source, ConfigurationSaveMode saveMode)
+        {
+            Unmerge(source, null, saveMode);
+        }
+
+        internal bool SerializeAs(XmlWriter writer, string elementName)
+        {
+            return SerializeToXmlElement(writer, elementName);
         }
     }
 
@@ -176,6 +186,32 @@ namespace Microsoft.Practices.EnterpriseLibrary.Logging.Configuration
                 return new RollingXmlTraceListenerData();
             }
             return new RollingFlatFileTraceListenerData();
+        }
+
+        /// <summary>
+        /// Copies each listener as its own kind when the section is saved.
+        /// </summary>
+        protected override void Unmerge(ConfigurationElement sourceElement, ConfigurationElement parentElement, ConfigurationSaveMode saveMode)
+        {
+            foreach (TraceListenerData listener in (TraceListenerDataCollection)sourceElement)
+            {
+                TraceListenerData copy = (TraceListenerData)Activator.CreateInstance(listener.GetType());
+                copy.CopyFrom(listener, saveMode);
+                BaseAdd(copy);
+            }
+        }
+
+        /// <summary>
+        /// Writes each listener under the element name of its kind, so a saved section reads back.
+        /// </summary>
+        protected override bool SerializeElement(XmlWriter writer, bool serializeCollectionKey)
+        {
+            bool wroteData = false;
+            foreach (TraceListenerData listener in this)
+            {
+                wroteData |= listener.SerializeAs(writer, listener is RollingXmlTraceListenerData ? "rollingXml" : "rollingFlatFile");
+            }
+            return wroteData;
         }
     }
 

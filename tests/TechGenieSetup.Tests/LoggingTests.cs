@@ -3,6 +3,7 @@ using System.Configuration;
 using System.IO;
 using System.Linq;
 using System.Xml.Linq;
+using Microsoft.Practices.EnterpriseLibrary.Logging;
 using Microsoft.Practices.EnterpriseLibrary.Logging.Configuration;
 using selriTec.TechGenie.Retail.Setup.Logging;
 using selriTec.TechGenie.Retail.Setup.Utility;
@@ -20,9 +21,12 @@ namespace TechGenieSetup.Tests
     /// </summary>
     public class LoggingTests
     {
+        /// <summary>
+        /// The file of the listener, as the configuration file that HandleException saves names it.
+        /// </summary>
         private static string ListenerFile(string listenerName)
         {
-            LoggingSettings settings = (LoggingSettings)ConfigurationManager.GetSection("loggingConfiguration");
+            LoggingSettings settings = (LoggingSettings)ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.None).GetSection("loggingConfiguration");
             return settings.TraceListeners.Get(listenerName).FileName;
         }
 
@@ -72,6 +76,18 @@ namespace TechGenieSetup.Tests
             Assert.Equal(string.Empty, (string)entry.Element("Error"));
             Assert.Equal(string.Empty, (string)entry.Element("StackTrace"));
             Assert.Null(FindEntry(ListenerFile("Rolling XMLFile TraceListener"), logId));
+        }
+
+        [Fact]
+        public void CustomLogEntryIsFormattedAsOneXmlElementWithoutItsDeclaration()
+        {
+            LoggingSettings settings = (LoggingSettings)ConfigurationManager.GetSection("loggingConfiguration");
+            LogEntry entry = (LogEntry)Activator.CreateInstance(typeof(HandleException).Assembly.GetType("selriTec.TechGenie.Retail.Setup.Logging.CustomLogEntry"), true);
+            entry.GetType().GetProperty("Action").SetValue(entry, "Install");
+
+            XElement formatted = XElement.Parse(settings.Formatters.Get("Xml Log Formatter").BuildFormatter().Format(entry));
+            Assert.Equal("LogEntry", formatted.Name.LocalName);
+            Assert.Equal("Install", (string)formatted.Element("Action"));
         }
     }
 }
