@@ -454,7 +454,6 @@ namespace selriTec.TechGenie.Retail.MelneVo.Setup.ViewModels
         }
         private void bgSupportDoc_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
-            GlobalVariables.IsErrorOccured = false;
             GlobalVariables.IsDownloaderCompleted = true;
         }
 
@@ -500,7 +499,7 @@ namespace selriTec.TechGenie.Retail.MelneVo.Setup.ViewModels
         /// </summary>
         private void btnRegisterActivationClick(object arg)
         {
-            WebUtil.HttpGet(RegistrationUrl + "UpdateUserBasicDetail?UserID=" + GlobalVariables.UserID + "&FName=" + MyActivationEntity.UserName + "&Email=" + MyActivationEntity.Email + "&AccID=" + GlobalVariables.AccountID);
+            WebUtil.HttpGet(RegistrationUrl + "UpdateUserBasicDetail?UserID=" + GlobalVariables.UserID + "&FName=" + Uri.EscapeDataString(MyActivationEntity.UserName) + "&Email=" + Uri.EscapeDataString(MyActivationEntity.Email) + "&AccID=" + GlobalVariables.AccountID);
             InstallationProgerssViewModel.Current.CurrentStep = 4;
             Current.CurrentView = new InstallationSuccess();
         }
@@ -524,7 +523,12 @@ namespace selriTec.TechGenie.Retail.MelneVo.Setup.ViewModels
             process.StartInfo.CreateNoWindow = true;
             process.Start();
             process.WaitForExit();
+            int exitCode = process.ExitCode;
             process.Close();
+            if (exitCode != 0)
+            {
+                throw new Exception("Error in downloading " + SourcePath);
+            }
         }
 
         /// <summary>

@@ -397,9 +397,10 @@ namespace selriTec.TechGenie.Retail.MelneVo.Setup.ViewModels
                 //if downloading is not completed need to download
                 if (!File.Exists(setUpfileName))
                 {
-                    WebClient webClient = new WebClient();
-
-                    webClient.DownloadFile(new Uri(SetupUrl), setUpfileName);
+                    using (WebClient webClient = new WebClient())
+                    {
+                        webClient.DownloadFile(new Uri(SetupUrl), setUpfileName);
+                    }
                     while (!File.Exists(setUpfileName))
                     {
                         Thread.Sleep(5000);
@@ -557,7 +558,7 @@ namespace selriTec.TechGenie.Retail.MelneVo.Setup.ViewModels
                     return;
                 }
 
-                string strResult = WebUtil.HttpGet(RegistrationUrl + "RegisterUserWithAccessCode?AccessCode=" + AccessCode + "&ProductID=" + iMantraProdID);
+                string strResult = WebUtil.HttpGet(RegistrationUrl + "RegisterUserWithAccessCode?AccessCode=" + Uri.EscapeDataString(AccessCode) + "&ProductID=" + iMantraProdID);
                 XmlDocument doc = new XmlDocument();
                 doc.LoadXml(strResult);
                 if (doc != null)
@@ -700,10 +701,10 @@ namespace selriTec.TechGenie.Retail.MelneVo.Setup.ViewModels
                     Vender = CryptoHelper.DecryptBase64(ConfigurationSettings.AppSettings[CryptoHelper.EncryptBase64("Vender")]);
                     string url = RegistrationUrl + string.Format("RegisterUserForTrial?iMantraProductID={0}&FName={1}&LName={2}&Email={3}&PhoneNo={4}&SOA={5}",
                                                                     iMantraProdID,
-                                                                    string.IsNullOrEmpty(CurrentUserViewModel.UserFirstName) ? "ChangeMEF" : CurrentUserViewModel.UserFirstName,
-                                                                    string.IsNullOrEmpty(CurrentUserViewModel.UserLastName) ? "ChangeMEL" : CurrentUserViewModel.UserLastName,
-                                                                    CurrentUserViewModel.UserEmail,
-                                                                    string.IsNullOrEmpty(CurrentUserViewModel.UserPhoneNumber) ? "" : CurrentUserViewModel.UserPhoneNumber,
+                                                                    string.IsNullOrEmpty(CurrentUserViewModel.UserFirstName) ? "ChangeMEF" : Uri.EscapeDataString(CurrentUserViewModel.UserFirstName),
+                                                                    string.IsNullOrEmpty(CurrentUserViewModel.UserLastName) ? "ChangeMEL" : Uri.EscapeDataString(CurrentUserViewModel.UserLastName),
+                                                                    Uri.EscapeDataString(CurrentUserViewModel.UserEmail),
+                                                                    string.IsNullOrEmpty(CurrentUserViewModel.UserPhoneNumber) ? "" : Uri.EscapeDataString(CurrentUserViewModel.UserPhoneNumber),
                                                                     Vender);
 
                     XMLResults = WebUtil.HttpGet(url);
@@ -762,6 +763,12 @@ namespace selriTec.TechGenie.Retail.MelneVo.Setup.ViewModels
                                     ErrorMessage = ViewModelLocator.LocalizationManagerVMStatic.GetLocaleResourceString("PCKVMTheUserRegistrationProcess");
                                     ShowProgress(false);
                                 }
+                            }
+                            else
+                            {
+                                HandleException.HandleExceptionLog(Guid.NewGuid(), string.Empty, LoggingType.Error, "StartRegistering:Service Call", "MelneVoViewModel", new Exception("The invocation of the service was successful,but the service returned no results."));
+                                ErrorMessage = ViewModelLocator.LocalizationManagerVMStatic.GetLocaleResourceString("PCKVMTheUserRegistrationProcess");
+                                ShowProgress(false);
                             }
                         }
                         else
@@ -824,8 +831,11 @@ namespace selriTec.TechGenie.Retail.MelneVo.Setup.ViewModels
                     bgInstallPaid.RunWorkerAsync();
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                MainViewModel.Current.CurrentView = new InstallationError();
+                GlobalVariables.IsErrorOccured = true;
+                HandleException.HandleExceptionLog(Guid.NewGuid(), string.Empty, LoggingType.Error, "TGInstaller", "MelneVoViewModel", ex);
             }
         }
     }
