@@ -16,8 +16,8 @@ using Xunit;
 namespace TechGenieSetup.Tests
 {
     /// <summary>
-    /// Job 11: HandleExceptionLog through policy "SL", the custom handler, Logger.Write and the
-    /// XML formatter into the files that the program's App.config names.
+    /// HandleExceptionLog through policy "SL", the custom handler, Logger.Write and the XML
+    /// formatter into the files that the program's App.config names.
     /// </summary>
     public class LoggingTests
     {

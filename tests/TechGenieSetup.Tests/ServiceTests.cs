@@ -11,8 +11,8 @@ using Xunit;
 namespace TechGenieSetup.Tests
 {
     /// <summary>
-    /// Jobs 6, 3, 8 and 9: the registration call and e-mail check, the download of the setup
-    /// files, the user credential file and the activation form's rule.
+    /// The registration call and e-mail check, the download of the setup files, the user
+    /// credential file and the activation form's rule.
     /// </summary>
     public class ServiceTests
     {

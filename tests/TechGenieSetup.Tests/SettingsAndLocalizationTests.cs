@@ -9,8 +9,7 @@ using Xunit;
 namespace TechGenieSetup.Tests
 {
     /// <summary>
-    /// Jobs 13, 12 and 10: the encoded settings, the localized strings and the success screen's
-    /// text.
+    /// The encoded settings, the localized strings and the success screen's text.
     /// </summary>
     public class SettingsAndLocalizationTests
     {
