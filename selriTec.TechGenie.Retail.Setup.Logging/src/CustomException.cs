@@ -49,14 +49,14 @@ namespace selriTec.TechGenie.Retail.Setup.Logging
         /// The base constructor receives no message or inner exception, so the base Message is the
         /// default text and the base InnerException stays null.
         /// </summary>
-        public CustomException(Guid m_patchMessageId, string m_clientSubsCode, string m_type, string m_details, string m_module, Exception inner_exception)
+        public CustomException(Guid patchMessageId, string clientSubsCode, string type, string details, string module, Exception innerException)
         {
-            this.m_innerException = inner_exception;
-            this.m_clientSubsCode = m_clientSubsCode;
-            this.m_patchMessageId = m_patchMessageId;
-            this.m_type = m_type;
-            this.m_details = m_details;
-            this.module = m_module;
+            this.m_innerException = innerException;
+            this.m_clientSubsCode = clientSubsCode;
+            this.m_patchMessageId = patchMessageId;
+            this.m_type = type;
+            this.m_details = details;
+            this.module = module;
         }
 
         #endregion

@@ -27,7 +27,7 @@ namespace selriTec.TechGenie.Retail.Setup.Logging
         /// <param name="MessageDetails">The details.</param>
         /// <param name="Module">The module.</param>
         /// <param name="inner_exception">The inner_exception.</param>
-        public static void HandleExceptionLog(Guid MessageId, string SubscriptionCode, selriTec.TechGenie.Retail.Setup.Utility.LoggingType type, string MessageDetails, string Module, Exception inner_exception = null)
+        public static void HandleExceptionLog(Guid MessageId, string SubscriptionCode, LoggingType type, string MessageDetails, string Module, Exception inner_exception = null)
         {
             if (!m_isLogFilePathSet)
             {
@@ -58,7 +58,6 @@ namespace selriTec.TechGenie.Retail.Setup.Logging
         {
             LoggingSettings loggingsettings;
             RollingFlatFileTraceListenerData log_obj;
-            RollingXmlTraceListenerData exception_obj;
 
             // Any configuration failure is swallowed, so logging continues with the file names set
             // in the configuration file.
@@ -68,11 +67,7 @@ namespace selriTec.TechGenie.Retail.Setup.Logging
                 
                 loggingsettings = (LoggingSettings)config.GetSection("loggingConfiguration");
 
-                exception_obj = loggingsettings.TraceListeners.Get("Rolling XMLFile TraceListener") as RollingXmlTraceListenerData;
-
                 log_obj = loggingsettings.TraceListeners.Get("Rolling Flat File Trace Listener") as RollingFlatFileTraceListenerData;
-
-                loggingsettings.TraceListeners.Get("Exception");
 
                 // The flat file listener is pointed at an .xml file named by today's date, for
                 // example 03-07-2024.xml under the TechGenie folder in common application data.
