@@ -81,7 +81,7 @@ namespace selriTec.TechGenie.Retail.MelneVo.Setup
             // name counts as a duplicate.
             if (Process.GetProcessesByName("TechGenieSetup").Any(P=> P.Id != curretproc.Id))
             {
-                MessageBox.Show(ViewModelLocator.LocalizationManagerVMStatic.GetLocaleResourceString("Appxaml").ToString(), "TechGenie", MessageBoxButton.OK, MessageBoxImage.Asterisk);
+                MessageBox.Show(ViewModelLocator.LocalizationManagerVMStatic.GetLocaleResourceString("Appxaml"), "TechGenie", MessageBoxButton.OK, MessageBoxImage.Asterisk);
                 Current.Shutdown();
             }
             #endregion

@@ -111,7 +111,6 @@ namespace selriTec.TechGenie.Retail.MelneVo.Setup.ViewModels
             get
             {
                 string s = string.Empty;
-                string myActivationText = ViewModelLocator.LocalizationManagerVMStatic.GetLocaleResourceString("ProgressAcceptTerms");
 
                 switch (GlobalVariables.SetupToLoad)
                 {
@@ -206,7 +205,7 @@ namespace selriTec.TechGenie.Retail.MelneVo.Setup.ViewModels
             {
                 string ActivationText = string.Empty;
 
-                switch (selriTec.TechGenie.Retail.Setup.Utility.GlobalVariables.SetupToLoad)
+                switch (GlobalVariables.SetupToLoad)
                 {
                     #region MelneVo
 
@@ -348,15 +347,13 @@ namespace selriTec.TechGenie.Retail.MelneVo.Setup.ViewModels
 
                 if (!Environment.Is64BitOperatingSystem)
                 {
-                    string SetupDownloadUrlPath = string.Empty;
-                    SetupDownloadUrlPath = CryptoHelper.DecryptBase64(ConfigurationSettings.AppSettings[CryptoHelper.EncryptBase64("TechGenieSetupURL_X86")]);
+                    string SetupDownloadUrlPath = CryptoHelper.DecryptBase64(ConfigurationSettings.AppSettings[CryptoHelper.EncryptBase64("TechGenieSetupURL_X86")]);
 
                     DownloadFile(SetupDownloadUrlPath, GlobalVariables.TechGenieContainerName);
                 }
                 else
                 {
-                    string SetupDownloadUrlPath = string.Empty;
-                    SetupDownloadUrlPath = CryptoHelper.DecryptBase64(ConfigurationSettings.AppSettings[CryptoHelper.EncryptBase64("TechGenieSetupURL_X64")]);
+                    string SetupDownloadUrlPath = CryptoHelper.DecryptBase64(ConfigurationSettings.AppSettings[CryptoHelper.EncryptBase64("TechGenieSetupURL_X64")]);
 
                     DownloadFile(SetupDownloadUrlPath, GlobalVariables.TechGenieContainerName);
                 }
@@ -378,7 +375,7 @@ namespace selriTec.TechGenie.Retail.MelneVo.Setup.ViewModels
             try
             {
                 InstallationProgerssViewModel.Current.CurrentStep = 1;
-                selriTec.TechGenie.Retail.MelneVo.Setup.Bll.FileDownloader downloader = new FileDownloader();
+                FileDownloader downloader = new FileDownloader();
                 downloader.Completed += downloader_Completed;
                 downloader.FileDownloadSucceeded += downloader_FileDownloadSucceeded;
                 downloader.FileDownloadFailed += downloader_FileDownloadFailed;
@@ -388,14 +385,12 @@ namespace selriTec.TechGenie.Retail.MelneVo.Setup.ViewModels
 
                 if (!Environment.Is64BitOperatingSystem)
                 {
-                    string SetupDownloadUrlPath = string.Empty;
-                    SetupDownloadUrlPath = CryptoHelper.DecryptBase64(ConfigurationSettings.AppSettings[CryptoHelper.EncryptBase64("TechGenieSetupURL_X86")]);
+                    string SetupDownloadUrlPath = CryptoHelper.DecryptBase64(ConfigurationSettings.AppSettings[CryptoHelper.EncryptBase64("TechGenieSetupURL_X86")]);
                     downloader.Files.Add(new FileDownloader.FileInfo(SetupDownloadUrlPath));
                 }
                 else
                 {
-                    string SetupDownloadUrlPath = string.Empty;
-                    SetupDownloadUrlPath = CryptoHelper.DecryptBase64(ConfigurationSettings.AppSettings[CryptoHelper.EncryptBase64("TechGenieSetupURL_X64")]);
+                    string SetupDownloadUrlPath = CryptoHelper.DecryptBase64(ConfigurationSettings.AppSettings[CryptoHelper.EncryptBase64("TechGenieSetupURL_X64")]);
                     downloader.Files.Add(new FileDownloader.FileInfo(SetupDownloadUrlPath));
                 }
                 downloader.Start();
@@ -463,7 +458,7 @@ namespace selriTec.TechGenie.Retail.MelneVo.Setup.ViewModels
         public void btnNextTermsAndConditionClick()
         {
             InstallationProgerssViewModel.Current.CurrentStep = 2;
-            switch (selriTec.TechGenie.Retail.Setup.Utility.GlobalVariables.SetupToLoad)
+            switch (GlobalVariables.SetupToLoad)
             {
                 case CurretnSetupName.MELNEVO_AM:
                     Current.CurrentView = new MelneVoView();

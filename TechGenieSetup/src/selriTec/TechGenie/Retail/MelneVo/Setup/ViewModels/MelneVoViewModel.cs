@@ -174,11 +174,6 @@ namespace selriTec.TechGenie.Retail.MelneVo.Setup.ViewModels
         {
             get
             {
-                if (_userViewModel == null)
-                {
-                    _userViewModel = null;
-                }
-
                 return _userViewModel;
             }
 
